@@ -46,26 +46,26 @@ namespace PdfUtility
 		public static Font COURIER_7_BOLD = new Font(Font.COURIER, 7, Font.BOLD);
 		public static Font COURIER_7_NORMAL = new Font(Font.COURIER, 7);
 
-		public static Font ARIAL_10_BOLD = FontFactory.GetFont("Arial", 10 , Font.BOLD, iTextSharp.text.Color.BLACK);
-		public static Font ARIAL_10_BOLD_RED = FontFactory.GetFont("Arial", 10, Font.BOLD, iTextSharp.text.Color.RED);
-		public static Font ARIAL_10_NORMAL = FontFactory.GetFont("Arial", 10, Font.NORMAL, iTextSharp.text.Color.BLACK);
-		public static Font ARIAL_8_BOLD = FontFactory.GetFont("Arial", 8, Font.BOLD, iTextSharp.text.Color.BLACK);
-		public static Font ARIAL_8_NORMAL = FontFactory.GetFont("Arial", 8, Font.NORMAL, iTextSharp.text.Color.BLACK);
-		public static Font ARIAL_6_BOLD = FontFactory.GetFont("Arial", 6, Font.BOLD, iTextSharp.text.Color.BLACK);
-		public static Font ARIAL_6_NORMAL = FontFactory.GetFont("Arial", 6, Font.NORMAL, iTextSharp.text.Color.BLACK);
+		public static Font ARIAL_10_BOLD = FontFactory.GetFont("Arial", 10 , Font.BOLD, BaseColor.Black);
+		public static Font ARIAL_10_BOLD_RED = FontFactory.GetFont("Arial", 10, Font.BOLD, BaseColor.Red);
+		public static Font ARIAL_10_NORMAL = FontFactory.GetFont("Arial", 10, Font.NORMAL, BaseColor.Black);
+		public static Font ARIAL_8_BOLD = FontFactory.GetFont("Arial", 8, Font.BOLD, BaseColor.Black);
+		public static Font ARIAL_8_NORMAL = FontFactory.GetFont("Arial", 8, Font.NORMAL, BaseColor.Black);
+		public static Font ARIAL_6_BOLD = FontFactory.GetFont("Arial", 6, Font.BOLD, BaseColor.Black);
+		public static Font ARIAL_6_NORMAL = FontFactory.GetFont("Arial", 6, Font.NORMAL, BaseColor.Black);
 
-		public static Color TABLE_HEADER_BACKGROUND_COLOR = iTextSharp.text.Color.WHITE;
-		public static Color TABLE_HEADER_BORDER_COLOR = iTextSharp.text.Color.BLACK;
-		public static Color TABLE_HEADER_BORDER_LIGHT_GRAY = iTextSharp.text.Color.LIGHT_GRAY;
-		public static Color TABLE_BODY_BACKGROUND_COLOR = iTextSharp.text.Color.WHITE;
+		public static BaseColor TABLE_HEADER_BACKGROUND_COLOR = BaseColor.White;
+		public static BaseColor TABLE_HEADER_BORDER_COLOR = BaseColor.Black;
+		public static BaseColor TABLE_HEADER_BORDER_LIGHT_GRAY = BaseColor.LightGray;
+		public static BaseColor TABLE_BODY_BACKGROUND_COLOR = BaseColor.White;
 		/// <summary>
 		/// Body borders default to white on a white background, so body cell borders do not show
 		/// unless another colour is chosen.
 		/// </summary>
-		public static Color TABLE_BODY_BORDER_COLOR = iTextSharp.text.Color.WHITE;
-		public static Color TABLE_BODY_BORDER_LIGHT_GRAY = iTextSharp.text.Color.LIGHT_GRAY;
-		public static Color TABLE_BODY_BORDER_BLACK = iTextSharp.text.Color.BLACK;
-		public static Color TABLE_BODY_GROUP_COLOR = new Color(230, 230, 230);
+		public static BaseColor TABLE_BODY_BORDER_COLOR = BaseColor.White;
+		public static BaseColor TABLE_BODY_BORDER_LIGHT_GRAY = BaseColor.LightGray;
+		public static BaseColor TABLE_BODY_BORDER_BLACK = BaseColor.Black;
+		public static BaseColor TABLE_BODY_GROUP_COLOR = new BaseColor(230, 230, 230);
 
 		//-------------------------------------------------------//
 		//                       FORMATOS                        //
@@ -265,7 +265,7 @@ namespace PdfUtility
 			// The description is padded with spaces to maxCount characters, which pushes the date
 			// and page number to the right; a description longer than maxCount gives a negative
 			// count to Complete.
-			phrase.Add(descricao + "".Complete(maxCount - descricao.Length, " ") + DateTime.Now.ToString("dd/MM/yyyy HH:mm") + " - Página: ");
+			phrase.Add(new Chunk(descricao + "".Complete(maxCount - descricao.Length, " ") + DateTime.Now.ToString("dd/MM/yyyy HH:mm") + " - Página: ", phrase.Font));
 			pageFooter = new HeaderFooter(phrase, true);
 			pageFooter.BorderWidth = 0;
 			document.Footer = pageFooter;
@@ -453,9 +453,9 @@ namespace PdfUtility
 			else if (pageSizeOption == 9)
 				return PageSize.B4;
 			else if (pageSizeOption == 10)
-				return PageSize.LETTER;
+				return PageSize.Letter;
 			else if (pageSizeOption == 11)
-				return PageSize.LEGAL;
+				return PageSize.Legal;
 			else
 				return PageSize.A4;
 		}

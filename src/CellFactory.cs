@@ -10,7 +10,7 @@ namespace PdfUtility
 	public class CellFactory
 	{
 		public int DefaultBorderWidth { get; set; }
-		public iTextSharp.text.Font DefaultFont { get; set; } = FontFactory.GetFont("Arial", 8, Font.NORMAL, iTextSharp.text.Color.BLACK);
+		public iTextSharp.text.Font DefaultFont { get; set; } = FontFactory.GetFont("Arial", 8, Font.NORMAL, BaseColor.Black);
 		public int DefaultPadding { get; set; } = 4;
 
 		public PdfPCell NewCell(string content, int horizontalAlignment)

@@ -15,7 +15,7 @@ namespace PdfUtility {
 
 			// A null image throws inside the MemoryStream constructor, and the document has
 			// already been opened at this point.
-			iTextSharp.text.Image img = iTextSharp.text.Image.GetInstance(System.Drawing.Image.FromStream(new MemoryStream(image)), ImageFormat.Png);
+			iTextSharp.text.Image img = TextSharpImageHelper.GetInstance(System.Drawing.Image.FromStream(new MemoryStream(image)), ImageFormat.Png);
 			// Scales down to fit inside the 20-point margins on every side: 555.3 by 801.9 points
 			// on A4.
 			img.ScaleToFit(PageSize.A4.Width - 40, PageSize.A4.Height - 40);

@@ -18,7 +18,7 @@ namespace PdfUtility
 
 			MemoryStream stream = new MemoryStream(value);
 			System.Drawing.Image newImage = System.Drawing.Image.FromStream(stream);
-			return iTextSharp.text.Image.GetInstance(newImage, ImageFormat.Bmp);
+			return GetInstance(newImage, ImageFormat.Bmp);
 		}
 
 		public static iTextSharp.text.Image FromByteArray(byte[] value, int scale)
@@ -29,12 +29,23 @@ namespace PdfUtility
 			MemoryStream stream = new MemoryStream(value);
 
 			System.Drawing.Image newImage = System.Drawing.Image.FromStream(stream);
-			iTextSharp.text.Image iImage = iTextSharp.text.Image.GetInstance(newImage, ImageFormat.Bmp);
+			iTextSharp.text.Image iImage = GetInstance(newImage, ImageFormat.Bmp);
 			// The scale is a percentage: 100 keeps the natural size, 50 halves both width and
 			// height.
 			iImage.ScalePercent(scale);
 
 			return iImage;
+		}
+
+		/// <summary>
+		/// Encodes the System.Drawing image in the given format and loads those bytes, as the
+		/// iTextSharp port takes no System.Drawing image.
+		/// </summary>
+		internal static iTextSharp.text.Image GetInstance(System.Drawing.Image image, ImageFormat format)
+		{
+			MemoryStream encoded = new MemoryStream();
+			image.Save(encoded, format);
+			return iTextSharp.text.Image.GetInstance(encoded.ToArray());
 		}
 	} //FIM CLASSE
 } //FIM NAMESPACE
