@@ -18,10 +18,7 @@ namespace PdfUtility
 		public static int HORIZONTAL_ALIGN_JUSTIFY = PdfPCell.ALIGN_JUSTIFIED;
 
 		public static int VERTICAL_ALIGN_TOP = PdfPCell.ALIGN_TOP;
-		/// <summary>
-		/// Vertical centre reuses ALIGN_CENTER, which is the same value as the horizontal centre.
-		/// </summary>
-		public static int VERTICAL_ALIGN_CENTER = PdfPCell.ALIGN_CENTER;
+		public static int VERTICAL_ALIGN_CENTER = PdfPCell.ALIGN_MIDDLE;
 		public static int VERTICAL_ALIGN_BOTTOM = PdfPCell.ALIGN_BOTTOM;
 		public static int VERTICAL_ALIGN_JUSTIFY = PdfPCell.ALIGN_JUSTIFIED;
 
@@ -333,7 +330,7 @@ namespace PdfUtility
 			// unchanged.
 			PdfPCell cell = new PdfPCell(new Phrase(content, font));
 			cell.HorizontalAlignment = horizontalAlignment;
-			cell.VerticalAlignment = PdfPCell.ALIGN_CENTER;
+			cell.VerticalAlignment = PdfPCell.ALIGN_MIDDLE;
 
 			if (leftBorderEnabled)
 				cell.EnableBorderSide(Rectangle.LEFT_BORDER);

@@ -129,10 +129,10 @@ namespace PdfUtility
       table.DefaultCell.VerticalAlignment = BasicPdfWriter.VERTICAL_ALIGN_CENTER;
       table.DefaultCell.HorizontalAlignment = BasicPdfWriter.HORIZONTAL_ALIGN_CENTER;
       table.DefaultCell.NoWrap = noWrapHeader;
-      // With no-wrap headers the row height is fixed at 8 so long header text does not grow the
-      // row.
+      // With no-wrap headers the row height is fixed at 10, enough for the 6-point font, so long
+      // header text does not grow the row.
       if (noWrapHeader)
-        table.DefaultCell.FixedHeight = 8f;
+        table.DefaultCell.FixedHeight = 10f;
       foreach (DataGridViewColumn column in (BaseCollection) grid.Columns)
       {
         if (column.Visible && column.CellType != typeof (DataGridViewImageCell))
@@ -154,7 +154,7 @@ namespace PdfUtility
       table.DefaultCell.BorderWidth = (float) BasicPdfWriter.TABLE_BODY_BORDER_WIDTH;
       table.DefaultCell.VerticalAlignment = BasicPdfWriter.VERTICAL_ALIGN_CENTER;
       table.DefaultCell.BackgroundColor = BasicPdfWriter.TABLE_BODY_BACKGROUND_COLOR;
-      table.DefaultCell.FixedHeight = 8f;
+      table.DefaultCell.FixedHeight = 10f;
       foreach (DataGridViewRow row in grid.Rows)
       {
         foreach (DataGridViewCell cell in (BaseCollection) row.Cells)

@@ -143,7 +143,7 @@ namespace PdfUtility
       table.DefaultCell.BorderWidth = (float) BasicPdfWriter.TABLE_BODY_BORDER_WIDTH;
       table.DefaultCell.VerticalAlignment = BasicPdfWriter.VERTICAL_ALIGN_CENTER;
       table.DefaultCell.BackgroundColor = BasicPdfWriter.TABLE_BODY_BACKGROUND_COLOR;
-      table.DefaultCell.FixedHeight = 8f;
+      table.DefaultCell.FixedHeight = 10f;
       // Values are read by reflection from each item using the binding path, so only simple
       // property paths resolve.
       foreach (object obj in grid.ItemsSource)
