@@ -121,9 +121,9 @@ namespace PdfUtility
 			if (image != null)
 			{
 				// The position is measured from the bottom-left corner, 20 points from the left
-				// edge; a 50-point-tall image gets y = 841.9 - 50 + 10 = 801.9, which runs 10
-				// points past the top of an A4 page.
-				image.SetAbsolutePosition(20, PageSize.A4.Height - image.Height + 10);
+				// edge; a 50-point-tall image gets y = 841.9 - 60 = 781.9, 10 points below the top
+				// of an A4 page.
+				image.SetAbsolutePosition(20, PageSize.A4.Height - (image.Height + 10));
 				image.Alignment = Image.ALIGN_LEFT;
 				paragraph.SetAlignment(CENTER);
 				paragraph.Add(image);
@@ -145,8 +145,7 @@ namespace PdfUtility
 
 			if (image != null)
 			{
-				// Unlike the overload above, the 10 points are subtracted here: a 50-point image
-				// gets y = 841.9 - 60 = 781.9.
+				// As in the overload above, a 50-point image gets y = 841.9 - 60 = 781.9.
 				image.SetAbsolutePosition(20, PageSize.A4.Height - (image.Height + 10));
 				image.Alignment = Image.ALIGN_LEFT;
 				paragraph.SetAlignment(CENTER);

@@ -38,9 +38,9 @@ namespace PdfUtility
 		{
 			try
 			{
-				// GetBuffer returns the whole internal buffer, which can have unused zero bytes
-				// after the written PDF; any failure, including a null stream, returns null.
-				return new MemoryStream(pdfStream.GetBuffer());
+				// ToArray returns just the written PDF; any failure, including a null stream,
+				// returns null.
+				return new MemoryStream(pdfStream.ToArray());
 			}
 			catch (Exception)
 			{
