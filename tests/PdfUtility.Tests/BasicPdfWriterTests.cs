@@ -104,6 +104,7 @@ namespace PdfUtility.Tests
 			Assert.Equal(Rectangle.LEFT_BORDER | Rectangle.RIGHT_BORDER, report.Table.DefaultCell.Border);
 			Assert.Equal(Rectangle.TOP_BORDER | Rectangle.BOTTOM_BORDER, second[1].Border);
 			Assert.Equal(Element.ALIGN_MIDDLE, second[1].VerticalAlignment);
+			Assert.Equal(Element.ALIGN_MIDDLE, BasicPdfWriter.VERTICAL_ALIGN_CENTER);
 			Assert.Equal(2, second[2].CompositeElements.Count);
 
 			Assert.Equal(Rectangle.NO_BORDER, report.BordersAfter(false, false, false, false));
