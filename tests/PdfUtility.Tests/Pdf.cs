@@ -14,15 +14,15 @@ namespace PdfUtility.Tests
 	/// </summary>
 	internal static class Pdf
 	{
-		public static string Text(byte[] pdf) => Run("pdftotext", pdf, "-");
+		public static string Text(byte[] pdf) => Run("pdftotext", pdf, "\"{0}\" -");
 
-		public static string ImageList(byte[] pdf) => Run("pdfimages", pdf, "-list");
+		public static string ImageList(byte[] pdf) => Run("pdfimages", pdf, "-list \"{0}\"");
 
-		private static string Run(string tool, byte[] pdf, string option)
+		private static string Run(string tool, byte[] pdf, string arguments)
 		{
 			string path = Path.GetTempFileName();
 			File.WriteAllBytes(path, pdf);
-			ProcessStartInfo start = new ProcessStartInfo(tool, option == "-" ? $"\"{path}\" -" : $"{option} \"{path}\"")
+			ProcessStartInfo start = new ProcessStartInfo(tool, string.Format(arguments, path))
 			{
 				UseShellExecute = false,
 				RedirectStandardOutput = true
