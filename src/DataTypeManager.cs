@@ -12,16 +12,12 @@ namespace PdfUtility
 		public static Type[] STRING_TYPES = new Type[] { typeof(string), typeof(string)};
 		public static Type[] DATETIME_TYPES = new Type[] { typeof(DateTime), typeof(DateTime?) };
 		public static Type[] TIME_TYPES = new Type[] { typeof(TimeSpan) };
-		/// <summary>
-		/// Only decimal? is listed as nullable here; double? and float? are not recognised as
-		/// decimal types.
-		/// </summary>
-		public static Type[] DECIMAL_TYPES = new Type[] { typeof(decimal), typeof(float), typeof(double), typeof(decimal?) };
+		public static Type[] DECIMAL_TYPES = new Type[] { typeof(decimal), typeof(float), typeof(double), typeof(decimal?), typeof(float?), typeof(double?) };
 		/// <summary>
 		/// byte is counted as a logical type, not an integer, so IsNumberType(typeof(byte)) returns
 		/// false.
 		/// </summary>
-		public static Type[] LOGICAL_TYPES = new Type[] { typeof(bool), typeof(bool), typeof(byte) };
+		public static Type[] LOGICAL_TYPES = new Type[] { typeof(bool), typeof(bool?), typeof(byte) };
 		public static Type[] BYTE_ARRAY_TYPES = new Type[] { typeof(byte[]), typeof(byte[]) };
 
 		//---------------------------------------------------------------------//
@@ -114,9 +110,9 @@ namespace PdfUtility
 		/// <returns>True se for inteiro, caso contrário, False.</returns>
 		public static Boolean IsIntegerType(String typeName)
 		{
-			// Compares against Type.Name, which for a nullable type is "Nullable`1", so the name
-			// checks cannot tell int?, decimal?, DateTime? and other nullable types apart.
-			return INTEGER_TYPES.Select(c => c.Name).Contains(typeName);
+			// A nullable type counts under its underlying type's name, as its own Name, "Nullable`1",
+			// cannot tell int?, decimal?, DateTime? and other nullable types apart.
+			return INTEGER_TYPES.Select(c => (Nullable.GetUnderlyingType(c) ?? c).Name).Contains(typeName);
 		}
 
 		/// <summary>
@@ -136,7 +132,7 @@ namespace PdfUtility
 		/// <returns>True se for data e hora, caso contrário, False.</returns>
 		public static Boolean IsDateTimeType(String typeName)
 		{
-			return DATETIME_TYPES.Select(c => c.Name).Contains(typeName);
+			return DATETIME_TYPES.Select(c => (Nullable.GetUnderlyingType(c) ?? c).Name).Contains(typeName);
 		}
 
 		/// <summary>
@@ -156,7 +152,7 @@ namespace PdfUtility
 		/// <returns>True se for decimal, caso contrário, False.</returns>
 		public static Boolean IsDecimalType(String typeName)
 		{
-			return DECIMAL_TYPES.Select(c => c.Name).Contains(typeName);
+			return DECIMAL_TYPES.Select(c => (Nullable.GetUnderlyingType(c) ?? c).Name).Contains(typeName);
 		}
 
 		/// <summary>
@@ -167,7 +163,7 @@ namespace PdfUtility
 		public static Boolean IsLogicalType(String typeName)
 		{
 			// "Byte" matches here, so a byte column named by type name is treated as logical.
-			return LOGICAL_TYPES.Select(c => c.Name).Contains(typeName);
+			return LOGICAL_TYPES.Select(c => (Nullable.GetUnderlyingType(c) ?? c).Name).Contains(typeName);
 		}
 
 		/// <summary>

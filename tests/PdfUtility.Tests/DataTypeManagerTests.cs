@@ -7,10 +7,11 @@ namespace PdfUtility.Tests
 	{
 		[Theory]
 		[InlineData(typeof(long), MyDataType.Int32)]
-		[InlineData(typeof(decimal?), MyDataType.Double)]
+		[InlineData(typeof(double?), MyDataType.Double)]
 		[InlineData(typeof(DateTime?), MyDataType.DateTime)]
 		[InlineData(typeof(TimeSpan), MyDataType.TimeSpan)]
 		[InlineData(typeof(byte), MyDataType.Boolean)]
+		[InlineData(typeof(bool?), MyDataType.Boolean)]
 		[InlineData(typeof(string), MyDataType.String)]
 		[InlineData(typeof(byte[]), MyDataType.ByteArray)]
 		public void GetMyDataType_MapsEachTypeList(Type type, MyDataType expected)
@@ -31,9 +32,9 @@ namespace PdfUtility.Tests
 		{
 			Assert.True(DataTypeManager.IsNumberType(typeof(float)));
 			Assert.False(DataTypeManager.IsNumberType(typeof(byte)));
-			Assert.False(DataTypeManager.IsDecimalType(typeof(double?)));
 			Assert.True(DataTypeManager.IsIntegerType("UInt64"));
 			Assert.True(DataTypeManager.IsNumberType("Double"));
+			Assert.False(DataTypeManager.IsNumberType(typeof(DateTime?).Name));
 			Assert.True(DataTypeManager.IsLogicalType("Byte"));
 			Assert.False(DataTypeManager.IsStringType("Int32"));
 			Assert.True(DataTypeManager.IsNumberType(MyDataType.Double));
