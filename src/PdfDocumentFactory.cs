@@ -15,6 +15,8 @@ namespace PdfUtility
   /// </summary>
   public class PdfDocumentFactory
   {
+    private const int CONVERSION_ATTEMPTS = 3;
+
     public PdfDocument CreateFromHtmlPage(
       string url,
       float leftMargin,
@@ -23,9 +25,9 @@ namespace PdfUtility
       float bottomMargin)
     {
       PdfDocument pdfDocument = null;
-      // Conversion is repeated until the saved result exceeds 40 KB; output that never grows past
-      // that loops forever.
-      while (true)
+      // Conversion is repeated until the saved result exceeds 40 KB, at most CONVERSION_ATTEMPTS
+      // times; a page whose output stays smaller is returned as the last attempt made it.
+      for (int attempt = 0; attempt < CONVERSION_ATTEMPTS; attempt++)
       {
         pdfDocument = new PdfDocument();
         PdfPageSettings pageSettings = new PdfPageSettings(PdfPageSize.A4, PdfPageOrientation.Portrait, leftMargin, topMargin, rightMargin, bottomMargin);
@@ -45,7 +47,7 @@ namespace PdfUtility
       float bottomMargin)
     {
       PdfDocument pdfDocument = null;
-      while (true)
+      for (int attempt = 0; attempt < CONVERSION_ATTEMPTS; attempt++)
       {
         pdfDocument = new PdfDocument();
         PdfPageSettings pageSettings = new PdfPageSettings(PdfPageSize.A4, PdfPageOrientation.Portrait, leftMargin, topMargin, rightMargin, bottomMargin);

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Threading.Tasks;
 using Spire.Pdf;
 using Xunit;
 
@@ -27,6 +28,15 @@ namespace PdfUtility.Tests
 				Assert.Contains(expected, text);
 			Assert.Equal(595, new iTextSharp.text.pdf.PdfReader(pdf).GetPageSize(1).Width);
 			Assert.True(pdf.Length > 40 * 1024);
+		}
+
+		[Fact]
+		public void CreateFromHtml_ReturnsOutputThatStaysUnder40KB()
+		{
+			Task<PdfDocument> converting = Task.Run(() => new PdfDocumentFactory().CreateFromHtml("<hr/>", 20, 20, 20, 20));
+
+			Assert.True(converting.Wait(TimeSpan.FromSeconds(30)));
+			Assert.Single(converting.Result.Pages);
 		}
 
 		[Fact]
