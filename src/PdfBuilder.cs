@@ -164,9 +164,9 @@ namespace PdfUtility
           if (grid.Columns[cell.ColumnIndex].Visible && cell.ValueType != typeof (System.Drawing.Image))
           {
             table.DefaultCell.HorizontalAlignment = getAlignment(grid, cell);
-            // Null shows as empty. Integers and decimals use the column format; DateTime.MinValue
-            // prints as empty; any other type is cast to string.
-            AddCell(cell.Value == null ? string.Empty : (!DataTypeManager.IsIntegerType(cell.ValueType) ? (!DataTypeManager.IsDecimalType(cell.ValueType) ? (!DataTypeManager.IsDateTimeType(cell.ValueType) ? (string) cell.Value : (cell.Value is DateTime dateValue && dateValue != DateTime.MinValue ? cell.Value.ToDateTime().ToString(getFormat(grid, cell)) : string.Empty)) : cell.Value.ToDecimal().Formatted(getFormat(grid, cell))) : cell.Value.ToInt().Formatted(getFormat(grid, cell))));
+            // Null and DBNull show as empty. Integers and decimals use the column format;
+            // DateTime.MinValue prints as empty; any other type is converted to string.
+            AddCell(cell.Value == null || cell.Value is DBNull ? string.Empty : (!DataTypeManager.IsIntegerType(cell.ValueType) ? (!DataTypeManager.IsDecimalType(cell.ValueType) ? (!DataTypeManager.IsDateTimeType(cell.ValueType) ? Convert.ToString(cell.Value) : (cell.Value is DateTime dateValue && dateValue != DateTime.MinValue ? cell.Value.ToDateTime().ToString(getFormat(grid, cell)) : string.Empty)) : cell.Value.ToDecimal().Formatted(getFormat(grid, cell))) : cell.Value.ToInt().Formatted(getFormat(grid, cell))));
           }
         }
       }

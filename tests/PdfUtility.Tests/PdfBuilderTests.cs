@@ -49,15 +49,16 @@ namespace PdfUtility.Tests
 		}
 
 		[Fact]
-		public void Build_LeavesOutHiddenAndImageColumnsAndPrintsNullAndMinDateEmpty()
+		public void Build_LeavesOutHiddenAndImageColumnsAndPrintsNullDbNullAndMinDateEmpty()
 		{
 			DataGridViewColumn hidden = Column("Oculta", typeof(string));
 			hidden.Visible = false;
 			DataGridViewColumn priced = Column("Preço", typeof(decimal));
 			priced.DefaultCellStyle.Format = "0.0";
-			DataGridView grid = Grid(Column("Nome", typeof(string)), hidden, new DataGridViewImageColumn { HeaderText = "Foto" }, priced, Column("Data", typeof(DateTime)));
-			grid.Rows.Add("Carla", "segredo", new Bitmap(4, 4), 2.25m, DateTime.MinValue);
-			grid.Rows.Add(null, "segredo", new Bitmap(4, 4), 3m, new DateTime(2026, 1, 5));
+			DataGridView grid = Grid(Column("Nome", typeof(string)), hidden, new DataGridViewImageColumn { HeaderText = "Foto" }, priced, Column("Data", typeof(DateTime)),
+				new DataGridViewCheckBoxColumn { HeaderText = "Ativo" }, Column("Itens", typeof(int)));
+			grid.Rows.Add("Carla", "segredo", new Bitmap(4, 4), 2.25m, DateTime.MinValue, true, DBNull.Value);
+			grid.Rows.Add(null, "segredo", new Bitmap(4, 4), 3m, new DateTime(2026, 1, 5), false, 8);
 
 			string text = Pdf.Text(PdfBuilder.Build(TamanhoDePagina.A4, grid, "Produtos", null, null, false).ToArray());
 
@@ -69,6 +70,8 @@ namespace PdfUtility.Tests
 			Assert.Contains("3,0", text);
 			Assert.Contains("05/01/2026", text);
 			Assert.Contains("Carla", text);
+			Assert.Contains("True", text);
+			Assert.Contains("8", text);
 		}
 
 		[Theory]
