@@ -158,8 +158,9 @@ namespace PdfUtility
             table.DefaultCell.HorizontalAlignment = getAlignment(column as DataGridBoundColumn);
             string path = binding.Path.Path;
             object value = obj.GetType().GetProperty(path).GetValue(obj, (object[]) null);
-            // StringFormat is wrapped as a composite format. Example: "N2" becomes "{0:N2}".
-            AddCell(binding.StringFormat != null ? string.Format("{0:" + binding.StringFormat + "}", value) : string.Format("{0}", value));
+            // A StringFormat without braces is wrapped as a composite format. Example: "N2" becomes
+            // "{0:N2}"; "{0:N2}" is used as it is.
+            AddCell(binding.StringFormat != null ? string.Format(binding.StringFormat.Contains("{") ? binding.StringFormat : "{0:" + binding.StringFormat + "}", value) : string.Format("{0}", value));
           }
           catch
           {
