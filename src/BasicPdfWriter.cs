@@ -223,9 +223,8 @@ namespace PdfUtility
 			int charForLine;
 			int maxCount;
 
-			// Compares by reference, so only the same PageSize.A4 instance enters this branch; a
-			// rotated A4 is a new object and goes to the last branch.
-			if (document.PageSize == PageSize.A4)
+			// A4 in either orientation enters this branch; its width tells portrait from landscape.
+			if (Math.Min(document.PageSize.Width, document.PageSize.Height) == PageSize.A4.Width && Math.Max(document.PageSize.Width, document.PageSize.Height) == PageSize.A4.Height)
 			{
                 if (document.PageSize.Width == PageSize.A4.Width)
                 {

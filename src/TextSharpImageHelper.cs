@@ -16,9 +16,9 @@ namespace PdfUtility
 			if (value == null)
 				return null;
 
-			MemoryStream stream = new MemoryStream(value);
-			System.Drawing.Image newImage = System.Drawing.Image.FromStream(stream);
-			return GetInstance(newImage, ImageFormat.Bmp);
+			using (MemoryStream stream = new MemoryStream(value))
+			using (System.Drawing.Image newImage = System.Drawing.Image.FromStream(stream))
+				return GetInstance(newImage, ImageFormat.Bmp);
 		}
 
 		public static iTextSharp.text.Image FromByteArray(byte[] value, int scale)
@@ -26,15 +26,16 @@ namespace PdfUtility
 			if (value == null)
 				return null;
 
-			MemoryStream stream = new MemoryStream(value);
+			using (MemoryStream stream = new MemoryStream(value))
+			using (System.Drawing.Image newImage = System.Drawing.Image.FromStream(stream))
+			{
+				iTextSharp.text.Image iImage = GetInstance(newImage, ImageFormat.Bmp);
+				// The scale is a percentage: 100 keeps the natural size, 50 halves both width and
+				// height.
+				iImage.ScalePercent(scale);
 
-			System.Drawing.Image newImage = System.Drawing.Image.FromStream(stream);
-			iTextSharp.text.Image iImage = GetInstance(newImage, ImageFormat.Bmp);
-			// The scale is a percentage: 100 keeps the natural size, 50 halves both width and
-			// height.
-			iImage.ScalePercent(scale);
-
-			return iImage;
+				return iImage;
+			}
 		}
 
 		/// <summary>
