@@ -75,10 +75,10 @@ namespace PdfUtility
       floatList.Add(1f);
       foreach (KeyValuePair<string, string> descriptionEntry in filterDescriptions)
       {
-        if ((double) descriptionEntry.Key.Length > (double) floatList[0])
-          floatList[0] = (float) descriptionEntry.Key.Length;
-        if (descriptionEntry.Value != null && (double) descriptionEntry.Value.Length > (double) floatList[1])
-          floatList[1] = (float) descriptionEntry.Value.Length;
+        if (descriptionEntry.Key.Length > floatList[0])
+          floatList[0] = descriptionEntry.Key.Length;
+        if (descriptionEntry.Value != null && descriptionEntry.Value.Length > floatList[1])
+          floatList[1] = descriptionEntry.Value.Length;
       }
       // Same width rule as the WPF builder: key length times font size over 1.8, value length
       // times font size.
@@ -90,7 +90,7 @@ namespace PdfUtility
       table.HorizontalAlignment = BasicPdfWriter.HORIZONTAL_ALIGN_LEFT;
       table.DefaultCell.BackgroundColor = BasicPdfWriter.TABLE_HEADER_BACKGROUND_COLOR;
       table.DefaultCell.BorderColor = BasicPdfWriter.TABLE_BODY_BORDER_COLOR;
-      table.DefaultCell.BorderWidth = (float) BasicPdfWriter.TABLE_BODY_BORDER_WIDTH;
+      table.DefaultCell.BorderWidth = BasicPdfWriter.TABLE_BODY_BORDER_WIDTH;
       table.DefaultCell.BorderWidthBottom = 1f;
       table.DefaultCell.VerticalAlignment = BasicPdfWriter.VERTICAL_ALIGN_CENTER;
       table.DefaultCell.HorizontalAlignment = BasicPdfWriter.HORIZONTAL_ALIGN_LEFT;
@@ -110,12 +110,12 @@ namespace PdfUtility
     {
       currentFont = BasicPdfWriter.ARIAL_6_BOLD;
       List<float> floatList = new List<float>();
-      foreach (DataGridViewColumn column in (BaseCollection) grid.Columns)
+      foreach (DataGridViewColumn column in grid.Columns)
       {
         // Image columns are excluded; detail cells skip image values too so each row keeps the
         // header's cell count.
         if (column.Visible && column.CellType != typeof (DataGridViewImageCell))
-          floatList.Add((float) column.Width);
+          floatList.Add(column.Width);
       }
       table = new PdfPTable(floatList.ToArray())
       {
@@ -124,7 +124,7 @@ namespace PdfUtility
       };
       table.DefaultCell.BackgroundColor = BasicPdfWriter.TABLE_HEADER_BACKGROUND_COLOR;
       table.DefaultCell.BorderColor = BasicPdfWriter.TABLE_HEADER_BORDER_COLOR;
-      table.DefaultCell.BorderWidth = (float) BasicPdfWriter.TABLE_HEADER_BORDER_WIDTH;
+      table.DefaultCell.BorderWidth = BasicPdfWriter.TABLE_HEADER_BORDER_WIDTH;
       table.DefaultCell.BorderWidthBottom = 1f;
       table.DefaultCell.VerticalAlignment = BasicPdfWriter.VERTICAL_ALIGN_CENTER;
       table.DefaultCell.HorizontalAlignment = BasicPdfWriter.HORIZONTAL_ALIGN_CENTER;
@@ -133,7 +133,7 @@ namespace PdfUtility
       // header text does not grow the row.
       if (noWrapHeader)
         table.DefaultCell.FixedHeight = 10f;
-      foreach (DataGridViewColumn column in (BaseCollection) grid.Columns)
+      foreach (DataGridViewColumn column in grid.Columns)
       {
         if (column.Visible && column.CellType != typeof (DataGridViewImageCell))
         {
@@ -151,13 +151,13 @@ namespace PdfUtility
     {
       currentFont = BasicPdfWriter.ARIAL_6_NORMAL;
       table.DefaultCell.BorderColor = BasicPdfWriter.TABLE_BODY_BORDER_COLOR;
-      table.DefaultCell.BorderWidth = (float) BasicPdfWriter.TABLE_BODY_BORDER_WIDTH;
+      table.DefaultCell.BorderWidth = BasicPdfWriter.TABLE_BODY_BORDER_WIDTH;
       table.DefaultCell.VerticalAlignment = BasicPdfWriter.VERTICAL_ALIGN_CENTER;
       table.DefaultCell.BackgroundColor = BasicPdfWriter.TABLE_BODY_BACKGROUND_COLOR;
       table.DefaultCell.FixedHeight = 10f;
       foreach (DataGridViewRow row in grid.Rows)
       {
-        foreach (DataGridViewCell cell in (BaseCollection) row.Cells)
+        foreach (DataGridViewCell cell in row.Cells)
         {
           // Visibility is checked per cell through its column index so cells of hidden columns are
           // left out.

@@ -33,7 +33,7 @@ namespace PdfUtility
         PdfPageSettings pageSettings = new PdfPageSettings(PdfPageSize.A4, PdfPageOrientation.Portrait, leftMargin, topMargin, rightMargin, bottomMargin);
         PdfHtmlLayoutFormat htmlLayoutFormat = new PdfHtmlLayoutFormat();
         pdfDocument.LoadFromHTML(url, true, true, true, pageSettings, htmlLayoutFormat);
-        if (size(pdfDocument) > new Decimal(40))
+        if (size(pdfDocument) > 40M)
           break;
       }
       return pdfDocument;
@@ -56,7 +56,7 @@ namespace PdfUtility
           FitToPage = Clip.OnlyShrink
         };
         pdfDocument.LoadFromHTML(html, true, pageSettings, htmlLayoutFormat);
-        if (size(pdfDocument) > new Decimal(40))
+        if (size(pdfDocument) > 40M)
           break;
       }
       return pdfDocument;
@@ -83,7 +83,7 @@ namespace PdfUtility
       PdfDocument html = this.CreateFromHtml(new RtfHtmlConverter(document, htmlConvertSettings).Convert(), 80f, 70f, 80f, 70f);
       if (headerImage == null)
         return html;
-      PdfImage image = PdfImage.FromStream((Stream) new MemoryStream(headerImage));
+      PdfImage image = PdfImage.FromStream(new MemoryStream(headerImage));
       // The header image is drawn on the first page only, 50 units above the page origin.
       html.Pages[0].Canvas.DrawImage(image, 0.0f, -50f);
       return html;
@@ -95,8 +95,8 @@ namespace PdfUtility
     public decimal size(PdfDocument pdfDocument)
     {
       MemoryStream memoryStream = new MemoryStream();
-      pdfDocument.SaveToStream((Stream) memoryStream);
-      return (long) memoryStream.Length / 1024M;
+      pdfDocument.SaveToStream(memoryStream);
+      return memoryStream.Length / 1024M;
     }
   }
 }

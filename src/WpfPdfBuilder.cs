@@ -46,17 +46,17 @@ namespace PdfUtility
 
     private void buildFilterDescriptions(Dictionary<string, string> filterDescriptions)
     {
-      if (filterDescriptions == null || !filterDescriptions.Any<KeyValuePair<string, string>>())
+      if (filterDescriptions == null || !filterDescriptions.Any())
         return;
       currentFont = BasicPdfWriter.ARIAL_6_NORMAL;
       // Column widths start at 1 so an all-empty dictionary never yields zero-width columns.
       List<float> floatList = new List<float>() { 1f, 1f };
       foreach (KeyValuePair<string, string> descriptionEntry in filterDescriptions)
       {
-        if ((double) descriptionEntry.Key.Length > (double) floatList[0])
-          floatList[0] = (float) descriptionEntry.Key.Length;
-        if (descriptionEntry.Value != null && (double) descriptionEntry.Value.Length > (double) floatList[1])
-          floatList[1] = (float) descriptionEntry.Value.Length;
+        if (descriptionEntry.Key.Length > floatList[0])
+          floatList[0] = descriptionEntry.Key.Length;
+        if (descriptionEntry.Value != null && descriptionEntry.Value.Length > floatList[1])
+          floatList[1] = descriptionEntry.Value.Length;
       }
       // Widths are character counts scaled by font size; keys are divided by 1.8 because they are
       // shorter on the page. Example: a 9-character key at size 6 gives 9*6/1.8 = 30 points, a
@@ -71,7 +71,7 @@ namespace PdfUtility
       table.HorizontalAlignment = BasicPdfWriter.HORIZONTAL_ALIGN_LEFT;
       table.DefaultCell.BackgroundColor = BasicPdfWriter.TABLE_HEADER_BACKGROUND_COLOR;
       table.DefaultCell.BorderColor = BasicPdfWriter.TABLE_BODY_BORDER_COLOR;
-      table.DefaultCell.BorderWidth = (float) BasicPdfWriter.TABLE_BODY_BORDER_WIDTH;
+      table.DefaultCell.BorderWidth = BasicPdfWriter.TABLE_BODY_BORDER_WIDTH;
       table.DefaultCell.BorderWidthBottom = 1f;
       table.DefaultCell.VerticalAlignment = BasicPdfWriter.VERTICAL_ALIGN_CENTER;
       table.DefaultCell.HorizontalAlignment = BasicPdfWriter.HORIZONTAL_ALIGN_LEFT;
@@ -105,7 +105,7 @@ namespace PdfUtility
       };
       table.DefaultCell.BackgroundColor = BasicPdfWriter.TABLE_HEADER_BACKGROUND_COLOR;
       table.DefaultCell.BorderColor = BasicPdfWriter.TABLE_HEADER_BORDER_COLOR;
-      table.DefaultCell.BorderWidth = (float) BasicPdfWriter.TABLE_HEADER_BORDER_WIDTH;
+      table.DefaultCell.BorderWidth = BasicPdfWriter.TABLE_HEADER_BORDER_WIDTH;
       table.DefaultCell.BorderWidthBottom = 1f;
       table.DefaultCell.VerticalAlignment = BasicPdfWriter.VERTICAL_ALIGN_CENTER;
       table.DefaultCell.HorizontalAlignment = BasicPdfWriter.HORIZONTAL_ALIGN_CENTER;
@@ -140,7 +140,7 @@ namespace PdfUtility
     {
       currentFont = BasicPdfWriter.ARIAL_6_NORMAL;
       table.DefaultCell.BorderColor = BasicPdfWriter.TABLE_BODY_BORDER_COLOR;
-      table.DefaultCell.BorderWidth = (float) BasicPdfWriter.TABLE_BODY_BORDER_WIDTH;
+      table.DefaultCell.BorderWidth = BasicPdfWriter.TABLE_BODY_BORDER_WIDTH;
       table.DefaultCell.VerticalAlignment = BasicPdfWriter.VERTICAL_ALIGN_CENTER;
       table.DefaultCell.BackgroundColor = BasicPdfWriter.TABLE_BODY_BACKGROUND_COLOR;
       table.DefaultCell.FixedHeight = 10f;
@@ -157,7 +157,7 @@ namespace PdfUtility
             Binding binding = ((DataGridBoundColumn) column).Binding as Binding;
             table.DefaultCell.HorizontalAlignment = getAlignment(column as DataGridBoundColumn);
             string path = binding.Path.Path;
-            object value = obj.GetType().GetProperty(path).GetValue(obj, (object[]) null);
+            object value = obj.GetType().GetProperty(path).GetValue(obj, null);
             // A StringFormat without braces is wrapped as a composite format. Example: "N2" becomes
             // "{0:N2}"; "{0:N2}" is used as it is.
             AddCell(binding.StringFormat != null ? string.Format(binding.StringFormat.Contains("{") ? binding.StringFormat : "{0:" + binding.StringFormat + "}", value) : string.Format("{0}", value));
@@ -180,9 +180,9 @@ namespace PdfUtility
     {
       if (column == null || column.ElementStyle == null)
         return BasicPdfWriter.HORIZONTAL_ALIGN_LEFT;
-      object obj = column.ElementStyle.Setters.Cast<Setter>().Where<Setter>((Func<Setter, bool>) (s => s.Property.Name == "HorizontalAlignment")).Select<Setter, object>((Func<Setter, object>) (s => s.Value)).FirstOrDefault<object>();
+      object obj = column.ElementStyle.Setters.Cast<Setter>().Where(s => s.Property.Name == "HorizontalAlignment").Select(s => s.Value).FirstOrDefault();
       if (obj == null)
-        obj = column.ElementStyle.Setters.Cast<Setter>().Where<Setter>((Func<Setter, bool>) (s => s.Property.Name == "HorizontalContentAlignment")).Select<Setter, object>((Func<Setter, object>) (s => s.Value)).FirstOrDefault<object>();
+        obj = column.ElementStyle.Setters.Cast<Setter>().Where(s => s.Property.Name == "HorizontalContentAlignment").Select(s => s.Value).FirstOrDefault();
       if (obj is HorizontalAlignment)
       {
         switch ((HorizontalAlignment) obj)
@@ -215,7 +215,7 @@ namespace PdfUtility
         case TextBlock textBlock:
           return textBlock.Text;
         case StackPanel stackPanel:
-          return string.Join(" ", stackPanel.Children.OfType<TextBlock>().Select<TextBlock, string>((Func<TextBlock, string>) (tb => tb.Text)).ToList<string>());
+          return string.Join(" ", stackPanel.Children.OfType<TextBlock>().Select(tb => tb.Text).ToList());
         default:
           return header.ToString() ?? string.Empty;
       }
