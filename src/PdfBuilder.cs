@@ -70,23 +70,23 @@ namespace PdfUtility
       if (filterDescriptions == null || filterDescriptions.Count == 0)
         return;
       currentFont = BasicPdfWriter.ARIAL_6_NORMAL;
-      List<float> floatList = new List<float>();
-      floatList.Add(1f);
-      floatList.Add(1f);
+      List<float> columnWidths = new List<float>();
+      columnWidths.Add(1f);
+      columnWidths.Add(1f);
       foreach (KeyValuePair<string, string> descriptionEntry in filterDescriptions)
       {
-        if (descriptionEntry.Key.Length > floatList[0])
-          floatList[0] = descriptionEntry.Key.Length;
-        if (descriptionEntry.Value != null && descriptionEntry.Value.Length > floatList[1])
-          floatList[1] = descriptionEntry.Value.Length;
+        if (descriptionEntry.Key.Length > columnWidths[0])
+          columnWidths[0] = descriptionEntry.Key.Length;
+        if (descriptionEntry.Value != null && descriptionEntry.Value.Length > columnWidths[1])
+          columnWidths[1] = descriptionEntry.Value.Length;
       }
       // Same width rule as the WPF builder: key length times font size over 1.8, value length
       // times font size.
-      floatList[0] = floatList[0] * currentFont.CalculatedSize / 1.8f;
-      floatList[1] = floatList[1] * currentFont.CalculatedSize;
-      table = new PdfPTable(floatList.ToArray());
+      columnWidths[0] = columnWidths[0] * currentFont.CalculatedSize / 1.8f;
+      columnWidths[1] = columnWidths[1] * currentFont.CalculatedSize;
+      table = new PdfPTable(columnWidths.ToArray());
       table.LockedWidth = true;
-      table.TotalWidth = floatList[0] + floatList[1];
+      table.TotalWidth = columnWidths[0] + columnWidths[1];
       table.HorizontalAlignment = BasicPdfWriter.HORIZONTAL_ALIGN_LEFT;
       table.DefaultCell.BackgroundColor = BasicPdfWriter.TABLE_HEADER_BACKGROUND_COLOR;
       table.DefaultCell.BorderColor = BasicPdfWriter.TABLE_BODY_BORDER_COLOR;
@@ -109,15 +109,15 @@ namespace PdfUtility
     private void buildColumnHeaders(DataGridView grid)
     {
       currentFont = BasicPdfWriter.ARIAL_6_BOLD;
-      List<float> floatList = new List<float>();
+      List<float> columnWidths = new List<float>();
       foreach (DataGridViewColumn column in grid.Columns)
       {
         // Image columns are excluded; detail cells skip image values too so each row keeps the
         // header's cell count.
         if (column.Visible && column.CellType != typeof (DataGridViewImageCell))
-          floatList.Add(column.Width);
+          columnWidths.Add(column.Width);
       }
-      table = new PdfPTable(floatList.ToArray())
+      table = new PdfPTable(columnWidths.ToArray())
       {
         WidthPercentage = 100f,
         HeaderRows = 1

@@ -80,13 +80,13 @@ namespace PdfUtility
       {
         ConvertScope = RtfHtmlConvertScope.Content
       };
-      PdfDocument html = this.CreateFromHtml(new RtfHtmlConverter(document, htmlConvertSettings).Convert(), 80f, 70f, 80f, 70f);
+      PdfDocument pdfDocument = this.CreateFromHtml(new RtfHtmlConverter(document, htmlConvertSettings).Convert(), 80f, 70f, 80f, 70f);
       if (headerImage == null)
-        return html;
+        return pdfDocument;
       PdfImage image = PdfImage.FromStream(new MemoryStream(headerImage));
       // The header image is drawn on the first page only, 50 units above the page origin.
-      html.Pages[0].Canvas.DrawImage(image, 0.0f, -50f);
-      return html;
+      pdfDocument.Pages[0].Canvas.DrawImage(image, 0.0f, -50f);
+      return pdfDocument;
     }
 
     /// <summary>

@@ -25,8 +25,8 @@ namespace PdfUtility
     public static MemoryStream Build(int pageSizeOption, DataGrid grid, string reportTitle, Dictionary<string, string> filterDescriptions, string textFooter, bool rotate)
     {
       WpfPdfBuilder builder = new WpfPdfBuilder();
-      Rectangle rectangle = builder.getPageSize(pageSizeOption);
-      builder.initDocument(rotate ? rectangle.Rotate() : rectangle, 20, 20, 20, 10);
+      Rectangle pageSize = builder.getPageSize(pageSizeOption);
+      builder.initDocument(rotate ? pageSize.Rotate() : pageSize, 20, 20, 20, 10);
       builder.reportTitle = reportTitle;
       builder.initPageHeader();
       // A footer that is null, empty or whitespace only is skipped entirely.
@@ -50,24 +50,24 @@ namespace PdfUtility
         return;
       currentFont = BasicPdfWriter.ARIAL_6_NORMAL;
       // Column widths start at 1 so an all-empty dictionary never yields zero-width columns.
-      List<float> floatList = new List<float>() { 1f, 1f };
+      List<float> columnWidths = new List<float>() { 1f, 1f };
       foreach (KeyValuePair<string, string> descriptionEntry in filterDescriptions)
       {
-        if (descriptionEntry.Key.Length > floatList[0])
-          floatList[0] = descriptionEntry.Key.Length;
-        if (descriptionEntry.Value != null && descriptionEntry.Value.Length > floatList[1])
-          floatList[1] = descriptionEntry.Value.Length;
+        if (descriptionEntry.Key.Length > columnWidths[0])
+          columnWidths[0] = descriptionEntry.Key.Length;
+        if (descriptionEntry.Value != null && descriptionEntry.Value.Length > columnWidths[1])
+          columnWidths[1] = descriptionEntry.Value.Length;
       }
       // Widths are character counts scaled by font size; keys are divided by 1.8 because they are
       // shorter on the page. Example: a 9-character key at size 6 gives 9*6/1.8 = 30 points, a
       // 20-character value gives 120.
-      floatList[0] = floatList[0] * currentFont.CalculatedSize / 1.8f;
-      floatList[1] = floatList[1] * currentFont.CalculatedSize;
-      table = new PdfPTable(floatList.ToArray());
+      columnWidths[0] = columnWidths[0] * currentFont.CalculatedSize / 1.8f;
+      columnWidths[1] = columnWidths[1] * currentFont.CalculatedSize;
+      table = new PdfPTable(columnWidths.ToArray());
       table.LockedWidth = true;
       // LockedWidth makes the table exactly as wide as its two computed columns instead of
       // stretching to the page.
-      table.TotalWidth = floatList[0] + floatList[1];
+      table.TotalWidth = columnWidths[0] + columnWidths[1];
       table.HorizontalAlignment = BasicPdfWriter.HORIZONTAL_ALIGN_LEFT;
       table.DefaultCell.BackgroundColor = BasicPdfWriter.TABLE_HEADER_BACKGROUND_COLOR;
       table.DefaultCell.BorderColor = BasicPdfWriter.TABLE_BODY_BORDER_COLOR;
@@ -89,16 +89,16 @@ namespace PdfUtility
 
     private void buildColumnHeaders(DataGrid grid)
     {
-      List<float> floatList = new List<float>();
+      List<float> columnWidths = new List<float>();
       // Only visible columns get a width; the same visibility test is used when adding header and
       // detail cells so cell count matches column count.
       foreach (DataGridColumn column in grid.Columns)
       {
         if (column.Visibility == Visibility.Visible)
-          floatList.Add((float) column.ActualWidth);
+          columnWidths.Add((float) column.ActualWidth);
       }
       currentFont = BasicPdfWriter.ARIAL_6_BOLD;
-      table = new PdfPTable(floatList.ToArray())
+      table = new PdfPTable(columnWidths.ToArray())
       {
         WidthPercentage = 100f,
         HeaderRows = 1
@@ -146,7 +146,7 @@ namespace PdfUtility
       table.DefaultCell.FixedHeight = 10f;
       // Values are read by reflection from each item using the binding path, so only simple
       // property paths resolve.
-      foreach (object obj in grid.ItemsSource)
+      foreach (object item in grid.ItemsSource)
       {
         foreach (DataGridColumn column in grid.Columns)
         {
@@ -157,7 +157,7 @@ namespace PdfUtility
             Binding binding = ((DataGridBoundColumn) column).Binding as Binding;
             table.DefaultCell.HorizontalAlignment = getAlignment(column as DataGridBoundColumn);
             string path = binding.Path.Path;
-            object value = obj.GetType().GetProperty(path).GetValue(obj, null);
+            object value = item.GetType().GetProperty(path).GetValue(item, null);
             // A StringFormat without braces is wrapped as a composite format. Example: "N2" becomes
             // "{0:N2}"; "{0:N2}" is used as it is.
             AddCell(binding.StringFormat != null ? string.Format(binding.StringFormat.Contains("{") ? binding.StringFormat : "{0:" + binding.StringFormat + "}", value) : string.Format("{0}", value));
@@ -180,12 +180,12 @@ namespace PdfUtility
     {
       if (column == null || column.ElementStyle == null)
         return BasicPdfWriter.HORIZONTAL_ALIGN_LEFT;
-      object obj = column.ElementStyle.Setters.Cast<Setter>().Where(s => s.Property.Name == "HorizontalAlignment").Select(s => s.Value).FirstOrDefault();
-      if (obj == null)
-        obj = column.ElementStyle.Setters.Cast<Setter>().Where(s => s.Property.Name == "HorizontalContentAlignment").Select(s => s.Value).FirstOrDefault();
-      if (obj is HorizontalAlignment)
+      object alignment = column.ElementStyle.Setters.Cast<Setter>().Where(s => s.Property.Name == "HorizontalAlignment").Select(s => s.Value).FirstOrDefault();
+      if (alignment == null)
+        alignment = column.ElementStyle.Setters.Cast<Setter>().Where(s => s.Property.Name == "HorizontalContentAlignment").Select(s => s.Value).FirstOrDefault();
+      if (alignment is HorizontalAlignment)
       {
-        switch ((HorizontalAlignment) obj)
+        switch ((HorizontalAlignment) alignment)
         {
           case HorizontalAlignment.Left:
             return BasicPdfWriter.HORIZONTAL_ALIGN_LEFT;
