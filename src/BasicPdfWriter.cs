@@ -427,29 +427,29 @@ namespace PdfUtility
 		/// </summary>
 		protected Rectangle getPageSize(int pageSizeOption)
 		{
-			if (pageSizeOption == 0)
+			if (pageSizeOption == TamanhoDePagina.A0)
 				return PageSize.A0;
-			else if (pageSizeOption == 1)
+			else if (pageSizeOption == TamanhoDePagina.A1)
 				return PageSize.A1;
-			else if (pageSizeOption == 2)
+			else if (pageSizeOption == TamanhoDePagina.A2)
 				return PageSize.A2;
-			else if (pageSizeOption == 3)
+			else if (pageSizeOption == TamanhoDePagina.A3)
 				return PageSize.A3;
-			else if (pageSizeOption == 4)
+			else if (pageSizeOption == TamanhoDePagina.A4)
 				return PageSize.A4;
-			else if (pageSizeOption == 5)
+			else if (pageSizeOption == TamanhoDePagina.B0)
 				return PageSize.B0;
-			else if (pageSizeOption == 6)
+			else if (pageSizeOption == TamanhoDePagina.B1)
 				return PageSize.B1;
-			else if (pageSizeOption == 7)
+			else if (pageSizeOption == TamanhoDePagina.B2)
 				return PageSize.B2;
-			else if (pageSizeOption == 8)
+			else if (pageSizeOption == TamanhoDePagina.B3)
 				return PageSize.B3;
-			else if (pageSizeOption == 9)
+			else if (pageSizeOption == TamanhoDePagina.B4)
 				return PageSize.B4;
-			else if (pageSizeOption == 10)
+			else if (pageSizeOption == TamanhoDePagina.Letter)
 				return PageSize.Letter;
-			else if (pageSizeOption == 11)
+			else if (pageSizeOption == TamanhoDePagina.Legal)
 				return PageSize.Legal;
 			else
 				return PageSize.A4;
